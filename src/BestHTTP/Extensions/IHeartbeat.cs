@@ -1,0 +1,6 @@
+namespace BestHTTP.Extensions {
+
+	public interface IHeartbeat {
+		void OnHeartbeatUpdate(System.TimeSpan dif);
+	}
+}

@@ -1,0 +1,7 @@
+namespace BestHTTP {
+
+	public interface IProtocol {
+		bool IsClosed { get; }
+		void HandleEvents();
+	}
+}

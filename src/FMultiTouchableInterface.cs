@@ -1,0 +1,3 @@
+public interface FMultiTouchableInterface {
+  void HandleMultiTouch(FTouch[] touches);
+}

@@ -1,0 +1,3 @@
+public interface FRenderableLayerInterface {
+  void Update(int depth);
+}
