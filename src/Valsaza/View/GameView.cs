@@ -3,11 +3,9 @@ namespace Valsaza.View
     using System;
     using System.Collections.Generic;
     using Valsaza.Lib.JParticle;
-    using Valsaza.Lib.JParticle.Animation;
     using Valsaza.Lib.JParticle.Motion;
     using Valsaza.Lib.View;
     using Valsaza.Lib.View.Background;
-    using Valsaza.Lib.View.Panel;
     using Valsaza.View.Factory;
     using Valsaza.View.Particles;
     using Valsaza.View.Screens;
@@ -89,7 +87,7 @@ namespace Valsaza.View
             for (int i = 0; i < 5; i++)
             {
                 this._particles.Add(this.RandomParticle());
-                this._backGround.AddChild(this._particles[i]);
+                this._backGround.AddChild((FNode)this._particles[i]);
             }
 
             FButton btnPause = new FButton("pause-normal", "pause-active", "pause-active", "ClickSound");
@@ -487,12 +485,12 @@ namespace Valsaza.View
 
                 float x = this._particles[reset].x;
                 float y = this._particles[reset].y;
-                this._backGround.RemoveChild(this._particles[reset]);
+                this._backGround.RemoveChild((FNode)this._particles[reset]);
                 // Forces a fuel pickup when fuel is under 30 and none is already in flight.
                 this._particles[reset] = (!hasFuel && this._pFuel.percent < 30) ? new Fuel() : this.RandomParticle();
                 this._particles[reset].x = x;
                 this._particles[reset].y = y;
-                this._backGround.AddChild(this._particles[reset]);
+                this._backGround.AddChild((FNode)this._particles[reset]);
             }
         }
 

@@ -9,7 +9,6 @@ using Valsaza.View;
 using Valsaza.View.Factory;
 using Valsaza.View.Screens;
 using Valsaza.View.Particles;
-using Valsaza.Lib.Controller;
 using Valsaza.Lib.JParticle;
 using Valsaza.Lib.JParticle.Motion;
 using Valsaza.Lib.JParticle.Animate;

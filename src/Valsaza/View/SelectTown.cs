@@ -3,6 +3,7 @@ namespace Valsaza.View {
 	using System;
 	using UnityEngine;
 	using Valsaza.Config;
+	using Valsaza.Lib;
 	using Valsaza.View.Background;
 	using Valsaza.View.Partial;
 	using Valsaza.View.Factory;

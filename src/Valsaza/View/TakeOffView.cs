@@ -8,8 +8,6 @@ namespace Valsaza.View {
 	using Valsaza.Lib.View.Background;
 	using Valsaza.View.Particles;
 	using Valsaza.Lib.JParticle.Motion;
-	using Valsaza.Config.ParticleConfig;
-	using Valsaza.Lib.Particle;
 
 	public class TakeOffView : IView {
 		private FSprite _plane;

@@ -8,8 +8,6 @@ namespace Valsaza.View {
 	using Valsaza.Lib.View.Background;
 	using Valsaza.View.Particles;
 	using Valsaza.Lib.JParticle.Motion;
-	using Valsaza.Config.ParticleConfig;
-	using Valsaza.Lib.Particle;
 	using Valsaza.Lib.JParticle;
 
 	public class TestView : IView {
@@ -46,7 +44,7 @@ namespace Valsaza.View {
 
 			bb = new Valsaza.View.Particles.Plane();
 			bb.Motion = new Static();
-			AddChild(bb);
+			AddChild((FNode)bb);
 
 			_ll = new FLabel("Marvel", "whitebackground");
 			_ll.x = _ll.textRect.width / 2 + 5 - Futile.screen.halfWidth;

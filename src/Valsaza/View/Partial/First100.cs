@@ -6,7 +6,6 @@ using System.IO;
 using BestHTTP;
 
 using Soomla.Profile;
-using Soomla.Store;
 
 
 using Valsaza.Lib.JParticle;
