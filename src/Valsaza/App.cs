@@ -52,6 +52,7 @@ namespace Valsaza
 
 		void OnGUI()
 		{
+			_iS.ShowInput();
 		}
 		
 		public void Start()

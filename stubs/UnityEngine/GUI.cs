@@ -38,6 +38,7 @@ namespace UnityEngine
 		}
 
 		private static List<Control> _drawn = new List<Control>();
+		private static int _drawnBefore;
 		private static int _keyboardControl = -1;
 
 		public static GUISkin skin = new GUISkin();
@@ -49,6 +50,7 @@ namespace UnityEngine
 
 		internal static void BeginFrame()
 		{
+			_drawnBefore = _drawn.Count;
 			_drawn.Clear();
 		}
 
@@ -95,8 +97,9 @@ namespace UnityEngine
 
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
+			bool tapped = Tapped(position) != null;
 			Draw("Button", text, position);
-			return Tapped(position) != null;
+			return tapped;
 		}
 
 		private static void Draw(string kind, string text, Rect position)
@@ -104,8 +107,17 @@ namespace UnityEngine
 			_drawn.Add(new Control { kind = kind, text = text, rect = position });
 		}
 
+		/// <summary>
+		/// Where a tap fell in the rect; only a control that was already drawn when the tap began,
+		/// in the frame before, can take it.
+		/// </summary>
 		private static Vector2? Tapped(Rect position)
 		{
+			if (_drawn.Count >= _drawnBefore)
+			{
+				return null;
+			}
+
 			foreach (Touch t in Input.touches)
 			{
 				Vector2 p = new Vector2(t.position.x, Screen.height - t.position.y);

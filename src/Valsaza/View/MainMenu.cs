@@ -53,8 +53,12 @@ namespace Valsaza.View
             AddChild(quit);
 
             FButton leader = new FButton("leader-board-n", "leader-board-a", "leader-board-a", "ClickSound");
+            leader.SignalRelease += HandleLeaderButtonRelease;
+            AddChild(leader);
 
             FButton settings = new FButton("game-settings-n", "game-settings-a", "game-settings-a", "ClickSound");
+            settings.SignalRelease += HandleSettingsButtonRelease;
+            AddChild(settings);
 
             // The chained assignment gives every button the same x, centring each one a button
             // width in from the right edge.

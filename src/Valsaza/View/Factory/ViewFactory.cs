@@ -46,6 +46,11 @@ namespace Valsaza.View.Factory
                 return new GameView();
             }
 
+            if (s == "How To Play")
+            {
+                return new HowToPlay();
+            }
+
             if (s == "Test View")
             {
                 return new TestView();

@@ -62,7 +62,7 @@ namespace Valsaza.View.Screens {
 
 				this._bgLeft.x += Time.deltaTime * 120;
 
-				if (this._bgLeft.x > limit) {
+				if (this._bgLeft.x >= limit) {
 					this._bgLeft.x = limit;
 					if(this.SlideEnd!=null)
 						this.SlideEnd();
