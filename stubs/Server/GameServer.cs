@@ -32,7 +32,7 @@ namespace Server
 				HttpListenerContext context = listener.GetContext();
 				string body = new StreamReader(context.Request.InputStream).ReadToEnd();
 				Dictionary<string, string> form = ParseForm(body);
-				Console.WriteLine(context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath + " " + JsonSerializer.Serialize(form));
+				Console.WriteLine(context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath + " " + string.Join(" ", form));
 
 				string answer = Answer(context.Request.HttpMethod, context.Request.Url.AbsolutePath, form);
 				context.Response.StatusCode = answer == null ? 404 : 200;

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Player;
 using UnityEngine;
@@ -28,8 +30,26 @@ namespace Valsaza.Tests
 		{
 			Data = data ?? Directory.CreateTempSubdirectory("valsaza").FullName;
 			Console.SetOut(Out);
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 			App.f100Run = null;
+			Valsaza.View.Partial.First100.respData = null;
 			ConsolePlayer.Start(platform, Data, server);
+			Frame();
+		}
+
+		/// <summary>
+		/// Shows a view as the game does, with the landscape it reads.
+		/// </summary>
+		public void Open(string view, string town = "mombasa", string level = "level_1", string time = "day")
+		{
+			App.SetStatus(new Dictionary<string, object> {
+				{ "landscape", new Dictionary<string, string> { { "name", town }, { "time", time }, { "level", level } } } });
+			App.SetCurrentView(view, true);
+		}
+
+		public void Frame()
+		{
+			Wait(1.0 / 60);
 		}
 
 		public bool Run(string command)
@@ -43,6 +63,11 @@ namespace Valsaza.Tests
 			Run("wait " + seconds.ToString(CultureInfo.InvariantCulture));
 		}
 
+		public IEnumerable<T> Nodes<T>()
+		{
+			return Futile.StageNodes().OfType<T>();
+		}
+
 		public string Screen
 		{
 			get { return ConsolePlayer.Show(); }
@@ -53,7 +78,7 @@ namespace Valsaza.Tests
 		/// </summary>
 		public Vector2? Find(string name)
 		{
-			Match m = Regex.Match(Screen, "(?:\\w+ " + Regex.Escape(name) + "|\"" + Regex.Escape(name) + "\") at \\(([-\\d.]+), ([-\\d.]+)\\)");
+			Match m = Regex.Match(Screen, "(?:\\w+ " + Regex.Escape(name) + "(?: \"[^\"]*\")?|\"" + Regex.Escape(name) + "\") at \\(([-\\d.]+), ([-\\d.]+)\\)");
 			if (!m.Success)
 			{
 				return null;
@@ -61,16 +86,19 @@ namespace Valsaza.Tests
 			return new Vector2(float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture));
 		}
 
-		public void Tap(string name)
+		/// <summary>
+		/// Taps what the screen shows; returns false when the game ended in that frame.
+		/// </summary>
+		public bool Tap(string name)
 		{
 			Vector2? p = Find(name);
 			Assert.True(p != null, name + " is not on the screen:\n" + Screen);
-			Tap(p.Value.x, p.Value.y);
+			return Tap(p.Value.x, p.Value.y);
 		}
 
-		public void Tap(float x, float y)
+		public bool Tap(float x, float y)
 		{
-			Run(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", x, y));
+			return Run(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", x, y));
 		}
 
 		public void Dispose()
