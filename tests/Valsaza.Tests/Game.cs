@@ -63,6 +63,16 @@ namespace Valsaza.Tests
 			Run("wait " + seconds.ToString(CultureInfo.InvariantCulture));
 		}
 
+		/// <summary>
+		/// What the game printed since the last call.
+		/// </summary>
+		public string Printed()
+		{
+			string s = Out.ToString();
+			Out.GetStringBuilder().Clear();
+			return s;
+		}
+
 		public IEnumerable<T> Nodes<T>()
 		{
 			return Futile.StageNodes().OfType<T>();
