@@ -42,9 +42,14 @@ namespace Valsaza.Tests
 		/// </summary>
 		public void Open(string view, string town = "mombasa", string level = "level_1", string time = "day")
 		{
+			SetLandscape(town, level, time);
+			App.SetCurrentView(view, true);
+		}
+
+		public void SetLandscape(string town, string level, string time = "day")
+		{
 			App.SetStatus(new Dictionary<string, object> {
 				{ "landscape", new Dictionary<string, string> { { "name", town }, { "time", time }, { "level", level } } } });
-			App.SetCurrentView(view, true);
 		}
 
 		public void Frame()
