@@ -27,10 +27,7 @@ namespace UnityEngine
 	public enum TouchPhase
 	{
 		Began,
-		Moved,
-		Stationary,
-		Ended,
-		Canceled
+		Ended
 	}
 
 	public class MonoBehaviour

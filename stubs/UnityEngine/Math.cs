@@ -11,11 +11,6 @@ namespace UnityEngine
 			this.x = x;
 			this.y = y;
 		}
-
-		public override string ToString()
-		{
-			return "(" + x + ", " + y + ")";
-		}
 	}
 
 	public struct Vector3

@@ -14,14 +14,23 @@ namespace Valsaza.Tests
 	{
 		public readonly List<string> Requests = new List<string>();
 		public readonly string Url;
-		private readonly HttpListener _listener = new HttpListener();
+		private HttpListener _listener = new HttpListener();
 
 		public Listener(Func<string, string, string> answer)
 		{
-			int port = 20000 + new Random().Next(20000);
-			Url = "http://127.0.0.1:" + port + "/";
-			_listener.Prefixes.Add(Url);
-			_listener.Start();
+			for (int tries = 0; !_listener.IsListening; tries++)
+			{
+				Url = "http://127.0.0.1:" + (20000 + new Random().Next(12000)) + "/";
+				_listener = new HttpListener();
+				_listener.Prefixes.Add(Url);
+				try
+				{
+					_listener.Start();
+				}
+				catch (HttpListenerException) when (tries < 5)
+				{
+				}
+			}
 			new Thread(() =>
 			{
 				while (_listener.IsListening)
