@@ -30,26 +30,11 @@ public class JSONObject
 	}
 
 	/// <summary>
-	/// The number of items of an array, or of fields of an object.
+	/// The number of items of an array.
 	/// </summary>
 	public int Count
 	{
-		get
-		{
-			if (_value.ValueKind == JsonValueKind.Array)
-			{
-				return _value.GetArrayLength();
-			}
-			int n = 0;
-			if (_value.ValueKind == JsonValueKind.Object)
-			{
-				foreach (JsonProperty p in _value.EnumerateObject())
-				{
-					n++;
-				}
-			}
-			return n;
-		}
+		get { return _value.ValueKind == JsonValueKind.Array ? _value.GetArrayLength() : 0; }
 	}
 
 	public JSONObject this[int index]
