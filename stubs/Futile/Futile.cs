@@ -164,7 +164,7 @@ public class Futile : MonoBehaviour
 		for (int i = 0; i < touches.Length; i++)
 		{
 			Touch t = Input.touches[i];
-			touches[i] = new FTouch { fingerId = t.fingerId, position = ScreenToStage(t.position), phase = t.phase, tapCount = 1 };
+			touches[i] = new FTouch { fingerId = t.fingerId, position = ScreenToStage(t.position), phase = t.phase };
 		}
 
 		Dictionary<int, FSingleTouchableInterface> takers = new Dictionary<int, FSingleTouchableInterface>();
