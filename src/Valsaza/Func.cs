@@ -60,7 +60,7 @@ namespace Valsaza
 				Application.systemLanguage,
 				devName,
 				Convert.ToInt32(uni_time),
-				Convert.ToInt32(Time.time * 1000000),
+				Convert.ToInt64(Time.time * 1000000),
 				rnd.Next(1000000000),
 				rnd.Next(1000000000)
 			);

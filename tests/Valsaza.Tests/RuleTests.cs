@@ -161,6 +161,12 @@ namespace Valsaza.Tests
 				string id = Func.GetUniqueID();
 				Assert.Matches("^(English|Unknown)-Android-[0-9A-F]+-[0-9A-F]+-[0-9A-F]+-[0-9A-F]+$", id);
 				Assert.Equal(id, Func.GetUniqueID());
+
+				// Past int.MaxValue microseconds of game time the id and a banner still work.
+				game.Wait(2150);
+				Assert.Equal(id, Func.GetUniqueID());
+				game.Open("Select Town");
+				Assert.NotNull(game.Find("Beach Flight"));
 			}
 		}
 	}
