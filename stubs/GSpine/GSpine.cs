@@ -1,5 +1,5 @@
 // Stand-in for the GSpine library (Spine animations in Futile): the skeletons are missing, so
-// each animation is one slot holding a blank placeholder sprite.
+// each animation is one slot holding a blank placeholder sprite, and no animation is played.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -69,11 +69,6 @@ public class GSpineSprite : FContainer
 {
 	public List<GSpineSlot> slots;
 
-	private string _skin;
-	private string _animation;
-	private bool _loop;
-	private float _timeScale = 1f;
-
 	/// <summary>
 	/// The animation must have been loaded through GSpineManager.
 	/// </summary>
@@ -91,17 +86,13 @@ public class GSpineSprite : FContainer
 
 	public void SetSkin(string skin)
 	{
-		_skin = skin;
 	}
 
 	public void Play(string animation, bool loop)
 	{
-		_animation = animation;
-		_loop = loop;
 	}
 
 	public void SetAnimationTimeScale(float timeScale)
 	{
-		_timeScale = timeScale;
 	}
 }

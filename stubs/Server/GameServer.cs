@@ -12,7 +12,6 @@ namespace Server
 	public static class GameServer
 	{
 		private static Dictionary<string, List<string>> _vouchers = new Dictionary<string, List<string>>();
-		private static List<Dictionary<string, string>> _profiles = new List<Dictionary<string, string>>();
 
 		public static void Main(string[] args)
 		{
@@ -85,7 +84,6 @@ namespace Server
 
 			if (method == "POST" && path == "/json/fb-login")
 			{
-				_profiles.Add(form);
 				return JsonSerializer.Serialize(new { ok = true });
 			}
 
