@@ -162,6 +162,13 @@ namespace Valsaza.Tests
 				Assert.Equal(new[] { 25f, -10f, particles[0].width, particles[0].height }, new[] { boxes[0].x, boxes[0].y, boxes[0].width, boxes[0].height });
 				Assert.Equal(40f, boxes[1].x);
 				Assert.Equal(new[] { 60f, plane.width }, new[] { boxes[2].y, boxes[2].width });
+
+				Plane other = new Plane();
+				Coin coin = new Coin(), near = new Coin();
+				other.x = plane.x = coin.x = near.x = 200;
+				other.y = coin.y = near.y = 60;
+				Assert.True(plane.CheckIntersect(other));
+				Assert.True(coin.CheckIntersect(near));
 			}
 		}
 	}

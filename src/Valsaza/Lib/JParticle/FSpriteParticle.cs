@@ -69,9 +69,8 @@ namespace Valsaza.Lib.JParticle
 		public bool CheckIntersect(JParticle s) {
 			try {
 				FSpriteParticle c = (FSpriteParticle)s;
-				// localRect already includes the offset, so this adds the other sprite's position
-				// a second time.
-				var r = c.localRect.CloneAndOffset(c.x, c.y);
+				// localRect already includes the other sprite's position.
+				var r = c.localRect;
 				
 				//if there's an intersection
 				return this._localRect.CloneAndOffset(x, y).CheckIntersect(r);

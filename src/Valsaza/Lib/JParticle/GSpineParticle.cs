@@ -60,9 +60,8 @@ namespace Valsaza.Lib.JParticle
 		}
 
 		/// <summary>
-		/// The first slot seeds the bounds even when hidden, so a hidden first slot can widen the
-		/// box. The result is doubled. For example, Y from -10 to 10 at scale 1 gives 40. The
-		/// setter ignores its value.
+		/// The first visible slot seeds the bounds, and hidden slots are left out. The result is
+		/// doubled. For example, Y from -10 to 10 at scale 1 gives 40. The setter ignores its value.
 		/// </summary>
 		public float height
 		{
@@ -73,7 +72,7 @@ namespace Valsaza.Lib.JParticle
 				foreach(GSpineSlot thisSlot in this.slots)
 				{
 					Rect local = thisSlot.LocalRect;
-					if(!found)
+					if(!found && thisSlot.IsVisible)
 					{
 						minY = local.y - local.height / 2;
 						maxY = local.y + local.height / 2;
@@ -106,7 +105,7 @@ namespace Valsaza.Lib.JParticle
 				foreach(GSpineSlot thisSlot in this.slots)
 				{
 					Rect local = thisSlot.LocalRect;
-					if(!found)
+					if(!found && thisSlot.IsVisible)
 					{
 						minX = local.x - local.width / 2;
 						maxX = local.x + local.width / 2;
@@ -148,7 +147,7 @@ namespace Valsaza.Lib.JParticle
 				
 				foreach(GSpineSlot thatSlot in c.slots) {
 					if(!thatSlot.IsVisible) continue;
-					if(this.CheckIntersect(thatSlot.LocalRect.CloneAndOffset(thatSlot.x, thatSlot.y)))				
+					if(this.CheckIntersect(thatSlot.LocalRect.CloneAndOffset(c.x, c.y)))				
 						return true;
 				}
 			}
