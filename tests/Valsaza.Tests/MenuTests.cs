@@ -120,6 +120,14 @@ namespace Valsaza.Tests
 				Assert.NotNull(game.Find("1,200"));
 				Assert.DoesNotContain("lock", TabSprites(game, "level_2"));
 				Assert.Contains("lock", TabSprites(game, "level_3"));
+				Assert.NotNull(game.Find("1"));
+				Assert.NotNull(game.Find("3"));
+
+				SelectLevelTab tab = game.Nodes<SelectLevelTab>().Single(t => (string)t.btnData == "level_3");
+				FSprite lockSprite = tab._childNodes.OfType<FSprite>().Single(s => s.element.name == "lock");
+				float lockBelow = tab.y - lockSprite.y;
+				tab.y += 20;
+				Assert.Equal(lockBelow, tab.y - lockSprite.y);
 
 				game.Tap(-79, 0);
 				Assert.Single(game.Nodes<TakeOffView>());

@@ -91,6 +91,7 @@ namespace Valsaza.View {
 
 				RemoveAllChildren();
 				AddChild(_btn);
+				AddChild(_title);
 				_btn.SetElements(_upElementName, _upElementName, _upElementName);
 
 				if (_state == "active") {
@@ -139,7 +140,7 @@ namespace Valsaza.View {
 		private void AdjustChildren() {
 			_title.y = _btn.y + _btn.sprite.height / 2 - _title.textRect.height / 2;
 
-			float y = -(_btn.y + _btn.sprite.height / 2 - _bg.height / 2);
+			float y = _btn.y - (_btn.sprite.height / 2 - _bg.height / 2);
 			_bg.y = _lock.y = y;
 
 			_medal.y = _bg.y + _bg.height / 2 + _medal.height / 2 + 5;
