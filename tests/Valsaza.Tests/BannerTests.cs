@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Valsaza.Tests
@@ -22,15 +23,19 @@ namespace Valsaza.Tests
 		[Fact]
 		public void TheBannerListsVouchersThatLinkToBookingAndClose()
 		{
-			using (Listener server = new Listener((path, body) => "{\"vouchers\": [\"mombasa level 1\", \"kisumu level 2\"]}"))
+			string more = string.Concat(Enumerable.Range(3, 9).Select(i => ", \"nairobi level " + i + "\""));
+			using (Listener server = new Listener((path, body) => "{\"vouchers\": [\"mombasa level 1\", \"kisumu level 2\"" + more + "]}"))
 			using (Game game = new Game(server: server.Json))
 			{
 				game.Open("Select Town");
 				game.Frame();
-				Assert.NotNull(game.Find("You have 2 vouchers."));
+				Assert.NotNull(game.Find("You have 11 vouchers."));
 				Assert.NotNull(game.Find("Show"));
 
 				game.Tap("medal-inactive");
+				game.Tap("medal-inactive");
+				Assert.Single(game.Nodes<FSprite>(), s => s.element.name == "vouchers_display");
+				Assert.NotNull(game.Find("nairobi level 11"));
 				Assert.NotNull(game.Find("vouchers_display"));
 				Assert.NotNull(game.Find("mombasa level 1"));
 				Assert.NotNull(game.Find("kisumu level 2"));
@@ -41,6 +46,7 @@ namespace Valsaza.Tests
 				game.Tap("close");
 				Assert.Null(game.Find("vouchers_display"));
 				Assert.Null(game.Find("mombasa level 1"));
+				Assert.Null(game.Find("nairobi level 11"));
 				Assert.Null(game.Find("click.here"));
 			}
 		}
@@ -53,6 +59,7 @@ namespace Valsaza.Tests
 				game.Open("Select Level");
 				game.Frame();
 				Assert.NotNull(game.Find("Connection Error"));
+				Assert.DoesNotContain("Exception", game.Out.ToString());
 			}
 		}
 

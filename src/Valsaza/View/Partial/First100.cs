@@ -29,7 +29,7 @@ namespace Valsaza.View.Partial
         private string placement = "right";
         private Action<FNode> parentAdd;
         private Action<FNode> parentRemove;
-        private bool _SoomlaEventAdded=false;
+        private static bool _SoomlaEventAdded=false;
         private FLabel lblusername;
         private FLabel login;
         private FButton btn;
@@ -108,7 +108,8 @@ namespace Valsaza.View.Partial
                     App.f100Run = processResponse;
 
                     // respData is static, so every instance shares the latest reply.
-                    respData = JSONObject.Create(response.DataAsText);
+                    // A failed request gives no response, which shows "Connection Error".
+                    respData = response == null ? null : JSONObject.Create(response.DataAsText);
                 };
 
                 HTTPRequest req = new HTTPRequest(new Uri(Constants.SERVER+"log"), HTTPMethods.Post, false, true, fin);
@@ -214,8 +215,7 @@ namespace Valsaza.View.Partial
             // Does nothing when the player is already logged in.
             if (!SoomlaProfile.IsLoggedIn(Provider.FACEBOOK))
             {
-                // Keeps repeated clicks on this instance from subscribing the handler more than
-                // once.
+                // Static, so no click on any banner subscribes the static handler more than once.
                 if (!_SoomlaEventAdded)
                 {
                     ProfileEvents.OnLoginFinished += _pushEventLoginFinished;
@@ -228,6 +228,9 @@ namespace Valsaza.View.Partial
 
         private void ShowVouchers(FButton btn)
         {
+            // A panel already open is closed first, so only one is ever shown.
+            if (vouchersPlatform != null) CloseVouchers(btn);
+
             vouchersPlatform = new FSprite("vouchers_display");
             vouchersPlatform.x = 0;
             vouchersPlatform.y = 0;
@@ -247,6 +250,7 @@ namespace Valsaza.View.Partial
 
             if (vouchers != null)
             {
+                vLabels = new FLabel[vouchers.Count];
                 for (int i = 0; i < vouchers.Count; i++)
                 {
                     string vName = vouchers[i].ToString().Replace("\"", string.Empty);
