@@ -36,8 +36,8 @@ namespace Valsaza.View.Screens {
 		}
 
 		/// <summary>
-		/// Static so the login handler is subscribed only once per process, however many results
-		/// screens are built.
+		/// Static so only one screen's login handler is subscribed at a time; the handler releases
+		/// it when the login finishes.
 		/// </summary>
 		private static bool _SoomlaEventAdded = false;
 
@@ -277,10 +277,12 @@ namespace Valsaza.View.Screens {
 
 
 		/// <summary>
-		/// Runs on every Facebook login finished through Soomla and posts the profile to the
+		/// Runs on the next Facebook login finished through Soomla and posts the profile to the
 		/// server's fb-login endpoint.
 		/// </summary>
 		public void _pushEventLoginFinished(UserProfile userProfile, string payload) {
+			ProfileEvents.OnLoginFinished -= _pushEventLoginFinished;
+			_SoomlaEventAdded = false;
 
 			OnRequestFinishedDelegate requestFinishedDelegate = delegate (
 			    HTTPRequest originalRequest,
