@@ -88,8 +88,9 @@ namespace Valsaza.Status {
 
 
 				BinaryFormatter serializer = new BinaryFormatter();
-				serializer.Serialize(file, _state);
-				file.Close();
+				using (file) {
+					serializer.Serialize(file, _state);
+				}
 			} catch (IOException e) {
 				Debug.Log(e.Message);
 				return false;
