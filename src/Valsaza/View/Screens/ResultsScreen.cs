@@ -246,7 +246,7 @@ namespace Valsaza.View.Screens {
 			}
 
             // Builds a running level index with five levels per landscape: kisumu level_3 gives
-            // 1*5+3 = 8, which maps to eldoret level_4 at sunset.
+            // 1*5+3 = 8, which maps to kisumu level_4 at sunset.
             i = i * 5 + Convert.ToInt32 (d ["level"].Replace ("level_", string.Empty));
 
 			//Keep playing the last level
