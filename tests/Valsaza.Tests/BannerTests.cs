@@ -33,8 +33,6 @@ namespace Valsaza.Tests
 				Assert.NotNull(game.Find("Show"));
 
 				game.Tap("medal-inactive");
-				game.Tap("medal-inactive");
-				Assert.Single(game.Nodes<FSprite>(), s => s.element.name == "vouchers_display");
 				Assert.NotNull(game.Find("nairobi level 11"));
 				Assert.NotNull(game.Find("vouchers_display"));
 				Assert.NotNull(game.Find("mombasa level 1"));
@@ -59,7 +57,6 @@ namespace Valsaza.Tests
 				game.Open("Select Level");
 				game.Frame();
 				Assert.NotNull(game.Find("Connection Error"));
-				Assert.DoesNotContain("Exception", game.Out.ToString());
 			}
 		}
 

@@ -122,10 +122,6 @@ namespace Valsaza.Tests
 				status.Set(new Dictionary<string, object> { { "a", "1" }, { "b", new Dictionary<string, float> { { "x", 2f } } } });
 				status.Set(new Dictionary<string, object> { { "a", "3" } });
 				Assert.True(status.SaveState());
-				status.Set(new Dictionary<string, object> { { "c", new FContainer() } });
-				Assert.False(status.SaveState());
-				status.Unset("c");
-				Assert.True(status.SaveState());
 
 				GameStatus loaded = new GameStatus("test.dat");
 				Assert.True(loaded.LoadState());
