@@ -9,9 +9,9 @@ namespace Valsaza.View.Screens {
     /// <inheritdoc />
     public class ResultsScreen : FContainer
 	{	
-		private FSprite _ww1;
-		private FSprite _ww2;
-		private FSprite _ww3;
+		private FSprite _wing1;
+		private FSprite _wing2;
+		private FSprite _wing3;
 
 		private FSprite _medal;
 
@@ -22,8 +22,8 @@ namespace Valsaza.View.Screens {
 		private FLabel _health;
 		private FLabel _coins;
 
-		private Dictionary<string,float> _d;
-		private Dictionary<string, bool> _dO;
+		private Dictionary<string,float> _stats;
+		private Dictionary<string, bool> _statsCounted;
 
 
 		public ResultsScreen(ref Dictionary<string,string> d)
@@ -65,42 +65,42 @@ namespace Valsaza.View.Screens {
 			}
 			// Wings spin in turn: each starts only after the one before reaches 360 degrees.
 			float rotAngle = 360;
-			if (this._ww1.rotation < rotAngle) {
-				this.RotateWing(ref _ww1,rotAngle);
+			if (this._wing1.rotation < rotAngle) {
+				this.RotateWing(ref _wing1,rotAngle);
 			}
 
-			if (this._ww1.rotation == rotAngle && this._ww2.rotation < rotAngle) {
-				this.RotateWing(ref _ww2, rotAngle);
+			if (this._wing1.rotation == rotAngle && this._wing2.rotation < rotAngle) {
+				this.RotateWing(ref _wing2, rotAngle);
 			}
 
-			if (this._ww2.rotation == rotAngle && this._ww3.rotation < rotAngle) {
-				this.RotateWing(ref _ww3, rotAngle);
+			if (this._wing2.rotation == rotAngle && this._wing3.rotation < rotAngle) {
+				this.RotateWing(ref _wing3, rotAngle);
 			}
 
-			// A stat key enters _dO when its count finishes, and that stops further counting for
-			// it.
-			if (!this._dO.ContainsKey ("fuel")) {
+			// A stat key enters _statsCounted when its count finishes, and that stops further
+			// counting for it.
+			if (!this._statsCounted.ContainsKey ("fuel")) {
 				this.CountUpwards (ref this._fuel, "fuel", "Fuel: ");
 			}
 
-			if (!this._dO.ContainsKey ("health")) {
+			if (!this._statsCounted.ContainsKey ("health")) {
 				this.CountUpwards (ref this._health, "health", "Health: ");
 			}
 
-			if (!this._dO.ContainsKey ("coins")) {
+			if (!this._statsCounted.ContainsKey ("coins")) {
 				this.CountUpwards (ref this._coins, "coins", "Coins: ",false);
 			}
 
-			// Because _d is never emptied, its count stays above zero whenever any stat was passed
-			// in, so this stays true.
-			this._fadeIn = this._ww3.rotation < rotAngle || this._d.Count > 0;
+			// Because _stats is never emptied, its count stays above zero whenever any stat was
+			// passed in, so this stays true.
+			this._fadeIn = this._wing3.rotation < rotAngle || this._stats.Count > 0;
 		}
 
 		private void InitParams (ref Dictionary<string,string> d)
 		{
 			this.alpha = 0;
-			this._d = new Dictionary<string, float> ();
-			this._dO = new Dictionary<string, bool> ();
+			this._stats = new Dictionary<string, float> ();
+			this._statsCounted = new Dictionary<string, bool> ();
 
 			foreach (KeyValuePair<string, string> kp in d) {
 
@@ -109,7 +109,7 @@ namespace Valsaza.View.Screens {
 
 				// Every entry except "status" has to parse as a number, or Convert.ToSingle
 				// throws.
-				this._d [kp.Key] = Convert.ToSingle (kp.Value);
+				this._stats [kp.Key] = Convert.ToSingle (kp.Value);
 			}
 		}
 
@@ -136,26 +136,26 @@ namespace Valsaza.View.Screens {
             this._coins = new FLabel ("Marvel", "Coins: 0");
             AddChild (this._coins);
 
-			this._ww1 = new FSprite ("wings-inactive");
-			this._ww2 = new FSprite ("wings-inactive");
-			this._ww3 = new FSprite ("wings-inactive");
-			AddChild (this._ww1);
-			AddChild (this._ww2);
-			AddChild (this._ww3);
+			this._wing1 = new FSprite ("wings-inactive");
+			this._wing2 = new FSprite ("wings-inactive");
+			this._wing3 = new FSprite ("wings-inactive");
+			AddChild (this._wing1);
+			AddChild (this._wing2);
+			AddChild (this._wing3);
 
 			if (d["status"] == "ok") {
 				FAtlasElement active = Futile.atlasManager.GetElementWithName ("wings-active");
-				float coi = Convert.ToSingle(d["coins"]);
+				float coins = Convert.ToSingle(d["coins"]);
 				// One active wing is awarded for each of the coin thresholds 500, 1000 and 1500,
 				// and only on a passed level.
-				if (coi > 500) {
-					this._ww1.element = active;
+				if (coins > 500) {
+					this._wing1.element = active;
 				}
-				if (coi > 1000) {
-					this._ww2.element = active;
+				if (coins > 1000) {
+					this._wing2.element = active;
 				}
-				if (coi > 1500) {
-					this._ww3.element = active;
+				if (coins > 1500) {
+					this._wing3.element = active;
 				}
 			}
 
@@ -176,16 +176,16 @@ namespace Valsaza.View.Screens {
 			this._coins.y = this._health.y - this._health.textRect.height / 2 - this._coins.textRect.height/ 2 -5;
 			// All three wings share one row below the coin label; the middle one is centred on the
 			// panel and the others sit 2 units to either side.
-			this._ww1.y = this._ww2.y = this._ww3.y = this._coins.y 
-				- this._coins.textRect.height / 2 - this._ww2.height - 5;
+			this._wing1.y = this._wing2.y = this._wing3.y = this._coins.y 
+				- this._coins.textRect.height / 2 - this._wing2.height - 5;
 
 			this._health.x = this._bg.x - this._bg.width / 2 + this._health.textRect.width / 2 + 5;
 			this._coins.x = this._bg.x - this._bg.width / 2 + this._coins.textRect.width / 2 + 5;
 			this._fuel.x = this._bg.x - this._bg.width / 2 + this._fuel.textRect.width / 2 + 5;
 
-			this._ww2.x = this._bg.x;
-			this._ww1.x = this._ww2.x - this._ww1.width - 2;
-			this._ww3.x = this._ww2.x + this._ww3.width + 2;
+			this._wing2.x = this._bg.x;
+			this._wing1.x = this._wing2.x - this._wing1.width - 2;
+			this._wing3.x = this._wing2.x + this._wing3.width + 2;
 
 
 			return this._medal.y - this._medal.height/2;
@@ -265,7 +265,7 @@ namespace Valsaza.View.Screens {
 			l.Add ("landscape",
 			       new Dictionary<string,string> () {
 					{"name", d ["name"]},
-					{"time", string.Empty + d ["time"] + string.Empty},
+					{"time", d ["time"]},
 					{"level", "level_" + i}
 				}
 			);
@@ -336,7 +336,7 @@ namespace Valsaza.View.Screens {
 				Soomla.Profile.SoomlaProfile.UpdateStory
 				(
 					Provider.FACEBOOK,
-					"I just picked " + Func.NumberFormat(this._d["coins"].ToString(),0) + " coins in #ValsazaJetter",
+					"I just picked " + Func.NumberFormat(this._stats["coins"].ToString(),0) + " coins in #ValsazaJetter",
 					"#ValsazaJetter",
 					"Flying High",
 					"Play the game and win!",
@@ -367,7 +367,7 @@ namespace Valsaza.View.Screens {
 				val = val.Replace ("%", string.Empty);
 			}
 			//SPEED RATE
-			double speed = this._d[key] > 0 ? this._d [key]: 1f;
+			double speed = this._stats[key] > 0 ? this._stats [key]: 1f;
             speed *= .75;
 
 			//CountUpwards	
@@ -378,9 +378,9 @@ namespace Valsaza.View.Screens {
 
 			// Overshooting the target clamps the label to the whole-number target and marks the
 			// key as done.
-			if (Convert.ToDouble (val) > (this._d [key])) {
-				val = this._d[key].ToString("N0");
-				this._dO [key] = true;
+			if (Convert.ToDouble (val) > (this._stats [key])) {
+				val = this._stats[key].ToString("N0");
+				this._statsCounted [key] = true;
 			}
 			
 			//Set
