@@ -97,16 +97,16 @@ namespace Valsaza.View {
 			_btnLevel5.btnData = "level_5";
 			AddChild(_btnLevel5);
 
-			Dictionary<string, object> xxx = (Dictionary<string, object>)App.GetStatus(_landscape.Name);
+			Dictionary<string, object> savedTown = (Dictionary<string, object>)App.GetStatus(_landscape.Name);
 
-			var res = GetResults(ref xxx, "level_1");
+			var res = GetResults(ref savedTown, "level_1");
 			if (res != null) {
 				_btnLevel1.state = "active";
 				if (_btnLevel1.SetResults(res["coins"], res["status"])) {
 					_btnLevel2.state = "default";
 				}
 			}
-			res = GetResults(ref xxx, "level_2");
+			res = GetResults(ref savedTown, "level_2");
 			if (res != null) {
 				_btnLevel2.state = "active";
 				if (_btnLevel2.SetResults(res["coins"], res["status"])) {
@@ -114,7 +114,7 @@ namespace Valsaza.View {
 				}
 			}
 
-			res = GetResults(ref xxx, "level_3");
+			res = GetResults(ref savedTown, "level_3");
 			if (res != null) {
 				_btnLevel3.state = "active";
 				if (_btnLevel3.SetResults(res["coins"], res["status"])) {
@@ -122,14 +122,14 @@ namespace Valsaza.View {
 				}
 			}
 
-			res = GetResults(ref xxx, "level_4");
+			res = GetResults(ref savedTown, "level_4");
 			if (res != null && res.ContainsKey("coins")) {
 				_btnLevel4.state = "active";
 				if (_btnLevel4.SetResults(res["coins"], res["status"])) {
 					_btnLevel5.state = "default";
 				}
 			}
-			res = GetResults(ref xxx, "level_5");
+			res = GetResults(ref savedTown, "level_5");
 			if (res != null) {
 				_btnLevel5.state = "active";
 				_btnLevel5.SetResults(res["coins"], res["status"]);
@@ -200,14 +200,14 @@ namespace Valsaza.View {
 			_landscape.MoveToBack();
 		}
 
-		private Dictionary<string, string> GetResults(ref Dictionary<string, object> xxx, string level) {
-			if (xxx != null && xxx.ContainsKey(level)) {
-				Dictionary<string, object> e0 =
-					(Dictionary < string, object >)xxx[level];
-				if (e0 == null || !e0.ContainsKey("results")) {
+		private Dictionary<string, string> GetResults(ref Dictionary<string, object> savedTown, string level) {
+			if (savedTown != null && savedTown.ContainsKey(level)) {
+				Dictionary<string, object> levelEntry =
+					(Dictionary < string, object >)savedTown[level];
+				if (levelEntry == null || !levelEntry.ContainsKey("results")) {
 					return null;
 				}
-				return (Dictionary<string, string>)e0["results"];
+				return (Dictionary<string, string>)levelEntry["results"];
 			}
 			return null;
 		}
