@@ -20,22 +20,22 @@ namespace Valsaza.View {
 
 		public override void LoadView() {
 
-			Dictionary<string, string> t0 = (Dictionary<string, string>)App.GetStatus("landscape");
+			Dictionary<string, string> landscapeParams = (Dictionary<string, string>)App.GetStatus("landscape");
 
-			Landscape _bg = LandscapeFactory.GetLandscape(t0);
-			_bg.Gutter = 0;
-			AddChild(_bg);
+			Landscape bg = LandscapeFactory.GetLandscape(landscapeParams);
+			bg.Gutter = 0;
+			AddChild(bg);
 
 			_plane = new FSprite("plane");
 			_plane.x = ((-1 * Futile.screen.halfWidth) + (_plane.width * 2));
 			_plane.y = ((-1 * Futile.screen.halfHeight) + (_plane.height / 2))
-				+ _bg.Gutter + 3f;
+				+ bg.Gutter + 3f;
 
 			AddChild(_plane);
 
-			if (_bg.GetParameter("static") == "false") {
+			if (bg.GetParameter("static") == "false") {
 
-				_bg.SetParameters(new System.Collections.Generic.Dictionary<string, string>
+				bg.SetParameters(new System.Collections.Generic.Dictionary<string, string>
 				{
 					{"maxVelocity", "10"},
 					{"velocity", "0"},
@@ -43,7 +43,7 @@ namespace Valsaza.View {
 				});
 
 				// subscribe to reached terminal velocity
-				_bg.TerminalVelocity += new Landscape.SignalDelegate(animatePlane);
+				bg.TerminalVelocity += new Landscape.SignalDelegate(animatePlane);
 			} else {
 
 				// manually say terminal velocity is reached
