@@ -12,10 +12,10 @@ namespace Valsaza.View {
 
 	public class TestView : IView {
 		private Landscape _landscape;
-		private FSprite pp;
-		private FLabel _ll;
+		private FSprite _bounds;
+		private FLabel _label;
 		private int _j;
-		private Valsaza.Lib.JParticle.JParticle bb;
+		private Valsaza.Lib.JParticle.JParticle _plane;
 
 		public TestView() : base("Test View") {
 
@@ -39,17 +39,17 @@ namespace Valsaza.View {
 			footer.y = _landscape.Gutter + (Futile.screen.height - _landscape.Gutter) * 0.3f - Futile.screen.halfHeight;
 			AddChild(footer);
 
-			pp = new FSprite("whitebackground");
-			AddChild(pp);
+			_bounds = new FSprite("whitebackground");
+			AddChild(_bounds);
 
-			bb = new Valsaza.View.Particles.Plane();
-			bb.Motion = new Static();
-			AddChild((FNode)bb);
+			_plane = new Valsaza.View.Particles.Plane();
+			_plane.Motion = new Static();
+			AddChild((FNode)_plane);
 
-			_ll = new FLabel("Marvel", "whitebackground");
-			_ll.x = _ll.textRect.width / 2 + 5 - Futile.screen.halfWidth;
-			_ll.y = Futile.screen.halfHeight - _ll.textRect.height / 2 - 5;
-			AddChild(_ll);
+			_label = new FLabel("Marvel", "whitebackground");
+			_label.x = _label.textRect.width / 2 + 5 - Futile.screen.halfWidth;
+			_label.y = Futile.screen.halfHeight - _label.textRect.height / 2 - 5;
+			AddChild(_label);
 
 			FButton button = new FButton("back-normal", "back-active", "back-active", "ClickSound");
 			button.x = -Futile.screen.halfWidth + 30;
@@ -59,15 +59,15 @@ namespace Valsaza.View {
 		}
 
 		public void UpdateView() {
-			if (!bb.Loaded) {
+			if (!_plane.Loaded) {
 				return;
 			}
-			pp.width = bb.width;
-			pp.height = bb.height;
+			_bounds.width = _plane.width;
+			_bounds.height = _plane.height;
 		}
 
 		private void btnClick(FButton btn) {
-			_ll.x = _ll.textRect.width / 2 + 5 - Futile.screen.halfWidth;
+			_label.x = _label.textRect.width / 2 + 5 - Futile.screen.halfWidth;
 		}
 
 		private void OnLoad(Dictionary<string, object> obj) {
