@@ -30,8 +30,8 @@ namespace Valsaza.View.Partial
         private Action<FNode> parentAdd;
         private Action<FNode> parentRemove;
         private static bool _SoomlaEventAdded=false;
-        private FLabel lblusername;
-        private FLabel login;
+        private FLabel lblMessage;
+        private FLabel lblAction;
         private FButton btn;
         public static JSONObject respData;
         private JSONObject vouchers;
@@ -125,7 +125,7 @@ namespace Valsaza.View.Partial
         void processResponse()
         {
             // Sign factor that mirrors the horizontal offsets for left placement.
-            float temp = (placement=="left")?-1:1;
+            float sign = (placement=="left")?-1:1;
 
             // A "vouchers" field takes priority. A reply holding both "vouchers" and "cnt" shows
             // the voucher list.
@@ -134,19 +134,19 @@ namespace Valsaza.View.Partial
                 vouchers = respData.GetField("vouchers");
                 string vCount = vouchers.Count.ToString();
 
-                lblusername = new FLabel("Aller31", "You have " + vCount + " vouchers.");
-                lblusername.y = _f100.y - _f100.textRect.height / 2 - 8;
-                lblusername.x = _topTriangle.x + lblusername.textRect.width / 2 * temp - 43 * temp;
-                parentAdd(lblusername);
+                lblMessage = new FLabel("Aller31", "You have " + vCount + " vouchers.");
+                lblMessage.y = _f100.y - _f100.textRect.height / 2 - 8;
+                lblMessage.x = _topTriangle.x + lblMessage.textRect.width / 2 * sign - 43 * sign;
+                parentAdd(lblMessage);
 
-                login = new FLabel("Aller31", "Show");
-                login.y = lblusername.y - lblusername.textRect.height - 5;
-                login.x = lblusername.x - 10*temp;
-                parentAdd(login);
+                lblAction = new FLabel("Aller31", "Show");
+                lblAction.y = lblMessage.y - lblMessage.textRect.height - 5;
+                lblAction.x = lblMessage.x - 10*sign;
+                parentAdd(lblAction);
 
                 btn = new FButton("medal-inactive");
-                btn.y = login.y - 20;
-                btn.x = login.x + 30*temp;
+                btn.y = lblAction.y - 20;
+                btn.x = lblAction.x + 30*sign;
                 btn.SignalRelease += ShowVouchers;
                 parentAdd(btn);
 
@@ -159,19 +159,19 @@ namespace Valsaza.View.Partial
             {
                 string vCount = respData.GetField("cnt").ToString();
 
-                lblusername = new FLabel("Aller31", "Claim " + vCount + " vouchers.");
-                lblusername.y = _f100.y - _f100.textRect.height / 2 - 8;
-                lblusername.x = _topTriangle.x + lblusername.textRect.width / 2 * temp - 35 * temp;
-                parentAdd(lblusername);
+                lblMessage = new FLabel("Aller31", "Claim " + vCount + " vouchers.");
+                lblMessage.y = _f100.y - _f100.textRect.height / 2 - 8;
+                lblMessage.x = _topTriangle.x + lblMessage.textRect.width / 2 * sign - 35 * sign;
+                parentAdd(lblMessage);
 
-                login = new FLabel("Aller31", "Login");
-                login.y = lblusername.y - lblusername.textRect.height - 5;
-                login.x = lblusername.x - 10 * temp;
-                parentAdd(login);
+                lblAction = new FLabel("Aller31", "Login");
+                lblAction.y = lblMessage.y - lblMessage.textRect.height - 5;
+                lblAction.x = lblMessage.x - 10 * sign;
+                parentAdd(lblAction);
 
                 btn = new FButton("facebook");
-                btn.y = login.y - 20;
-                btn.x = login.x + 30 * temp;
+                btn.y = lblAction.y - 20;
+                btn.x = lblAction.x + 30 * sign;
                 btn.SignalRelease += SocialMediaClick;
                 parentAdd(btn);
 
@@ -181,10 +181,10 @@ namespace Valsaza.View.Partial
 
 
             // Reached when there is no data, or the reply has neither expected field.
-            lblusername = new FLabel("Aller26", "Connection Error");
-            lblusername.y = _f100.y - _f100.textRect.height / 2 - 8;
-            lblusername.x = _topTriangle.x + lblusername.textRect.width / 2 * temp - 35 * temp;
-            parentAdd(lblusername);
+            lblMessage = new FLabel("Aller26", "Connection Error");
+            lblMessage.y = _f100.y - _f100.textRect.height / 2 - 8;
+            lblMessage.x = _topTriangle.x + lblMessage.textRect.width / 2 * sign - 35 * sign;
+            parentAdd(lblMessage);
                 
         }
 
