@@ -392,10 +392,10 @@ namespace Valsaza.View
                         {
                             // Label holds "N" formatted text with group separators; the trailing
                             // ".00" is stripped so it reads as a whole number.
-                            float xtCoins = float.Parse(this._lblCoins.text);
-                            xtCoins += stats["coins"];
+                            float coins = float.Parse(this._lblCoins.text);
+                            coins += stats["coins"];
                             this._lblCoins.text =
-                                xtCoins.ToString("N").Replace(".00", string.Empty);
+                                coins.ToString("N").Replace(".00", string.Empty);
                         }
 
                         if (p.ParticleName == "coin" || p.ParticleName == "cash" ||
@@ -457,7 +457,7 @@ namespace Valsaza.View
             int i = 0;
             int reset = -1;
             int back = 0;
-            float minx = -Futile.screen.halfWidth - (this._plane.width * 5f);
+            float maxX = -Futile.screen.halfWidth - (this._plane.width * 5f);
             foreach (JParticle p in this._particles)
             {
                 if (!hasFuel && p.GetType() == typeof(Fuel))
@@ -465,9 +465,9 @@ namespace Valsaza.View
                     hasFuel = true;
                 }
 
-                if (p.x > minx)
+                if (p.x > maxX)
                 {
-                    minx = p.x;
+                    maxX = p.x;
                     back = i;
                 }
 
