@@ -11,21 +11,21 @@ namespace Valsaza.View.Particles
 	public class LoadingBar: FSprite
     {
         private int _frameIndex;
-        private FAtlasElement[] _el;
+        private FAtlasElement[] _frameElements;
         private bool _animate = true;
 
         public LoadingBar()
             : base("frame_000")
         {
-            _el = new FAtlasElement[8];
-            _el[0] = Futile.atlasManager.GetElementWithName("frame_000");
-            _el[1] = Futile.atlasManager.GetElementWithName("frame_001");
-            _el[2] = Futile.atlasManager.GetElementWithName("frame_002");
-            _el[3] = Futile.atlasManager.GetElementWithName("frame_003");
-            _el[4] = Futile.atlasManager.GetElementWithName("frame_004");
-            _el[5] = Futile.atlasManager.GetElementWithName("frame_005");
-            _el[6] = Futile.atlasManager.GetElementWithName("frame_006");
-            _el[7] = Futile.atlasManager.GetElementWithName("frame_007");
+            _frameElements = new FAtlasElement[8];
+            _frameElements[0] = Futile.atlasManager.GetElementWithName("frame_000");
+            _frameElements[1] = Futile.atlasManager.GetElementWithName("frame_001");
+            _frameElements[2] = Futile.atlasManager.GetElementWithName("frame_002");
+            _frameElements[3] = Futile.atlasManager.GetElementWithName("frame_003");
+            _frameElements[4] = Futile.atlasManager.GetElementWithName("frame_004");
+            _frameElements[5] = Futile.atlasManager.GetElementWithName("frame_005");
+            _frameElements[6] = Futile.atlasManager.GetElementWithName("frame_006");
+            _frameElements[7] = Futile.atlasManager.GetElementWithName("frame_007");
             
             ListenForLateUpdate(HandleUpdate);
         }
@@ -41,7 +41,7 @@ namespace Valsaza.View.Particles
 
                 if (!_animate)
                 {
-                    element = _el[0];
+                    element = _frameElements[0];
                     _frameIndex = 0;
                 }
             }
@@ -57,7 +57,7 @@ namespace Valsaza.View.Particles
 
             _frameIndex++;
             // The modulo wraps the index onto the 8 elements.
-            element = _el[_frameIndex % _el.Length];
+            element = _frameElements[_frameIndex % _frameElements.Length];
         }
 	}
 }
