@@ -40,11 +40,11 @@ namespace Valsaza.View
             this.AddChild(footer);
 
             // Column headers sit 5 units under the title bar.
-            float thirdLength = title.y - (title.height / 2f) - 5f;
+            float headerY = title.y - (title.height / 2f) - 5f;
             FLabel lblUser = new FLabel("Cicle", "Username");
             FLabel lblLevel = new FLabel("Cicle", "Level");
             FLabel lblCoins = new FLabel("Cicle", "Coins");
-            lblUser.y = lblLevel.y = lblCoins.y = thirdLength;
+            lblUser.y = lblLevel.y = lblCoins.y = headerY;
             // Level stays at x 0; Username and Coins are placed edge to edge with it, 15 units
             // apart, using each text width.
             lblUser.x = lblLevel.x - (lblLevel.textRect.width / 2f) -
