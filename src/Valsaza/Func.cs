@@ -43,8 +43,7 @@ namespace Valsaza
 			// Only the first ID generated on this device is kept. Later calls build a fresh string
 			// but return the stored one.
 			string key = "DeviceID";
-			string devName = "WebPlayer";
-			devName = "Android";
+			string devName = "Android";
 
 			//get random and epoch time to use in hash string
 			System.Random rnd = new System.Random();

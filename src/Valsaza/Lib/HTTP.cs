@@ -41,8 +41,7 @@ namespace Valsaza.Lib
         /// </summary>
         public HTTP(string url, string method, string data) : this(url, method)
         {
-            string postData = data;
-            byte[] byteArray = Encoding.UTF8.GetBytes(postData);
+            byte[] byteArray = Encoding.UTF8.GetBytes(data);
 
             request.ContentType = "application/x-www-form-urlencoded";
             request.ContentLength = byteArray.Length;
