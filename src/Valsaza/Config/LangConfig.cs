@@ -3,7 +3,7 @@ using Valsaza.Lib;
 
 namespace Valsaza.Config {
 	public class LangConfig : ISetting {
-		private static Dictionary<string, object> _atlas = 
+		private static Dictionary<string, object> _cityStrings = 
 		new Dictionary<string, object>() {
 			{"nairobi", new Dictionary<string, string>() {
 				{"title", "City Heights"}
@@ -24,8 +24,8 @@ namespace Valsaza.Config {
 		/// object is cast, so each entry must be a Dictionary&lt;string, string&gt;.
 		/// </summary>
 		public Dictionary<string, string> GetSetting(string s) {
-			return _atlas.ContainsKey(s)
-				? (Dictionary<string, string>)_atlas[s]
+			return _cityStrings.ContainsKey(s)
+				? (Dictionary<string, string>)_cityStrings[s]
 				: null;
 		}
 	}
