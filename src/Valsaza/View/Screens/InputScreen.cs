@@ -85,13 +85,13 @@ namespace Valsaza.View.Screens {
             // Row height is 6.8% of screen height; on 1000 pixels that is 68, giving a label
             // offset of about 45 and a font size of 45.
             _height = (6.8f * this._height) / 100;
-            float lbl = (this._height * 2) / 3;
+            float margin = (this._height * 2) / 3;
             this._fSize = (int)(this._height / 1.5);
 
             // Right-aligns the controls, leaving a gap of two thirds of a row height at the right
             // edge, and starts them at mid-height in GUI coordinates, where y grows downward.
-            this._inputRect = new Rect(Screen.width - width - lbl, Screen.height / 2, width, _height);
-            this._lblRect = new Rect(Screen.width - width - lbl, Screen.height / 2 - _height,
+            this._inputRect = new Rect(Screen.width - width - margin, Screen.height / 2, width, _height);
+            this._lblRect = new Rect(Screen.width - width - margin, Screen.height / 2 - _height,
                                               width, 2 * this._height);
         }
 

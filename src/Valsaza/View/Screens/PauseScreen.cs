@@ -26,10 +26,10 @@ namespace Valsaza.View.Screens {
 
 		private void PlaceBG ()
 		{
-			FSprite container = new FSprite ("main_menu_bg");
+			FSprite bg = new FSprite ("main_menu_bg");
 			// The shared menu background is flipped upside down to set the pause screen apart.
-			container.rotation = 180;
-			AddChild (container);
+			bg.rotation = 180;
+			AddChild (bg);
 
 			new First100(this.AddChild, this.RemoveChild, "right");
 

@@ -120,10 +120,10 @@ namespace Valsaza.View.Screens {
 					 new FSprite ("medal-inactive") : new FSprite ("medal");
 			AddChild (this._medal);
 
-			FSprite top = new FSprite ("gameLogo-2");
-			top.x = top.width / 2 + 10 - Futile.screen.halfWidth;
-			top.y = top.height / 2 + 10 - Futile.screen.halfHeight;
-			AddChild (top);
+			FSprite logo = new FSprite ("gameLogo-2");
+			logo.x = logo.width / 2 + 10 - Futile.screen.halfWidth;
+			logo.y = logo.height / 2 + 10 - Futile.screen.halfHeight;
+			AddChild (logo);
 
 			this._bg = new FSprite ("stats_display");
 			AddChild (this._bg);
